@@ -74,6 +74,15 @@ namespace GTVisualization
             _iTickSeparate = LogicalToDeviceUnits(1);
         }
 
+        //逻辑像素按屏幕DPI/96换算为设备像素（Mono的Control没有.NET 4.7的LogicalToDeviceUnits）
+        private new int LogicalToDeviceUnits(int value)
+        {
+            using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
+            {
+                return (int)Math.Round(value * graphics.DpiX / 96.0);
+            }
+        }
+
         #region 属性
 
         //波形绘画方式 
