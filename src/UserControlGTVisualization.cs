@@ -315,9 +315,9 @@ namespace GTVisualization
         {
             //设置背景颜色
             this.BackColor = Color.Black;
-            // Layout is taken from the clip rectangle's size, and the line is drawn at half its
+            // Layout is taken from the client area's size, and the line is drawn at half its
             // height.
-            Rectangle drawRect = e.ClipRectangle;
+            Rectangle drawRect = this.ClientRectangle;
             int width = drawRect.Width;
             int height = drawRect.Height / 0X02;
             Pen featurePen = new Pen(CGTColor.colorBackLine, 3.0f);
@@ -330,7 +330,7 @@ namespace GTVisualization
         private int DrawBackGround_TICK(PaintEventArgs e)
         {
             //坐标轴右手系（右侧为X，下侧为y，右侧起点为（0，0））
-            Rectangle drawRect = e.ClipRectangle;
+            Rectangle drawRect = this.ClientRectangle;
             //控件宽度
             int width = drawRect.Width;
             //控件高度
@@ -455,7 +455,7 @@ namespace GTVisualization
             }
 
             //坐标轴右手系（右侧为X，下侧为y，右侧起点为（0，0））
-            Rectangle drawRect = e.ClipRectangle;
+            Rectangle drawRect = this.ClientRectangle;
             //控件宽度
             int width = drawRect.Width;
             //控件高度
@@ -622,7 +622,7 @@ namespace GTVisualization
             }
 
             //坐标轴右手系（右侧为X，下侧为y，右侧起点为（0，0））
-            Rectangle rectDraw = e.ClipRectangle;
+            Rectangle rectDraw = this.ClientRectangle;
             //控件宽度
             int width = rectDraw.Width;
             //控件高度

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using GTVisualization;
 using Xunit;
 
@@ -124,6 +126,35 @@ namespace GTVisualization.Tests
                 for (int y = 0; y < 100; y++)
                 {
                     Assert.Equal(background.GetPixel(x, y), withSamples.GetPixel(x, y));
+                }
+            }
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void PartialRepaintMatchesFullPaint(int drawModel)
+        {
+            UserControlGTVisualization control = NewControl(drawModel);
+            Paint(control);
+            Bitmap full = Paint(control);
+
+            // 只重画控件中间的一小块，如被小窗口遮住后移开
+            Rectangle clip = new Rectangle(20, 40, 60, 20);
+            Bitmap partial = new Bitmap(200, 100);
+            using (Graphics graphics = Graphics.FromImage(partial))
+            {
+                graphics.Clear(control.BackColor);
+                graphics.SetClip(clip);
+                MethodInfo onPaint = typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance);
+                onPaint.Invoke(control, new object[] { new PaintEventArgs(graphics, clip) });
+            }
+
+            for (int x = clip.Left; x < clip.Right; x++)
+            {
+                for (int y = clip.Top; y < clip.Bottom; y++)
+                {
+                    Assert.Equal(full.GetPixel(x, y), partial.GetPixel(x, y));
                 }
             }
         }
