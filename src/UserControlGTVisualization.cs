@@ -83,6 +83,12 @@ namespace GTVisualization
             }
         }
 
+        //设备像素换算回逻辑像素，属性读出的值与写入的值同一单位
+        private int DeviceToLogicalUnits(int value)
+        {
+            return (int)Math.Round(value * 96.0 / LogicalToDeviceUnits(96));
+        }
+
         #region 属性
 
         //波形绘画方式 
@@ -133,12 +139,11 @@ namespace GTVisualization
         [Description("Tick width(px)")]
         public int TickWidth
         {
-            get { return _iTickWidth; }
+            get { return DeviceToLogicalUnits(_iTickWidth); }
             set
             {
-                // Stored after DPI scaling, so the getter returns device pixels. Writing the read
-                // value back scales it a second time; TickHeight and TickSeparate behave the same
-                // way.
+                // Stored after DPI scaling and scaled back by the getter, so writing the read
+                // value back keeps it; TickHeight and TickSeparate behave the same way.
                 _iTickWidth = LogicalToDeviceUnits(value);
                 this.Invalidate();
             }
@@ -149,7 +154,7 @@ namespace GTVisualization
         [Description("Tick height(px)")]
         public int TickHeight
         {
-            get { return _iTickHeight; }
+            get { return DeviceToLogicalUnits(_iTickHeight); }
             set
             {
                 _iTickHeight = LogicalToDeviceUnits(value);
@@ -162,7 +167,7 @@ namespace GTVisualization
         [Description("Tick separate(px)")]
         public int TickSeparate
         {
-            get { return _iTickSeparate; }
+            get { return DeviceToLogicalUnits(_iTickSeparate); }
             set
             {
                 _iTickSeparate = LogicalToDeviceUnits(value);
@@ -175,7 +180,7 @@ namespace GTVisualization
         [Description("Wave point space(px)")]
         public Int32 DrawWave_PointSpace
         {
-            get { return _iDrawWave_PointSpace; }
+            get { return DeviceToLogicalUnits(_iDrawWave_PointSpace); }
             set
             {
                 // Scaled like the tick sizes. A value of zero makes DrawWave stop after the centre
