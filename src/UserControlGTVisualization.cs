@@ -329,6 +329,7 @@ namespace GTVisualization
             Point positionA = new Point(0x00, height);
             Point positionB = new Point(width, height);
             e.Graphics.DrawLine(featurePen, positionA, positionB);
+            featurePen.Dispose();
 
             return 0;
         }
@@ -432,6 +433,9 @@ namespace GTVisualization
                 }
 
             }
+            brushTickLow.Dispose();
+            brushTickMid.Dispose();
+            brushTickHight.Dispose();
 
             return 0;
         }
@@ -607,6 +611,7 @@ namespace GTVisualization
             // paint's Graphics.
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             e.Graphics.FillClosedCurve(brushType1, positionPoints);
+            brushType1.Dispose();
 
             return 0;
         }
@@ -667,6 +672,9 @@ namespace GTVisualization
             //绘画过程中的实际点数
             if (tickWidthCount == 0)
             {
+                brushTickLow.Dispose();
+                brushTickMid.Dispose();
+                brushTickHight.Dispose();
                 return 0;
             }
             // Samples per column, by integer division. For example, 483 samples over 18 columns
@@ -783,6 +791,9 @@ namespace GTVisualization
                     }
                 }
             }
+            brushTickLow.Dispose();
+            brushTickMid.Dispose();
+            brushTickHight.Dispose();
             return 0;
         }
 
