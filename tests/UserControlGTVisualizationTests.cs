@@ -53,6 +53,18 @@ namespace GTVisualization.Tests
             return count;
         }
 
+        //两张图在区域内逐点相同
+        private static void AssertSamePixels(Bitmap expected, Bitmap actual, Rectangle area)
+        {
+            for (int x = area.Left; x < area.Right; x++)
+            {
+                for (int y = area.Top; y < area.Bottom; y++)
+                {
+                    Assert.Equal(expected.GetPixel(x, y), actual.GetPixel(x, y));
+                }
+            }
+        }
+
         [Fact]
         public void DefaultGridShowsLowMidHighBands()
         {
@@ -121,13 +133,7 @@ namespace GTVisualization.Tests
             control.MakeTestData();
             Bitmap withSamples = Paint(control);
 
-            for (int x = 0; x < 200; x++)
-            {
-                for (int y = 0; y < 100; y++)
-                {
-                    Assert.Equal(background.GetPixel(x, y), withSamples.GetPixel(x, y));
-                }
-            }
+            AssertSamePixels(background, withSamples, new Rectangle(0, 0, 200, 100));
         }
 
         [Theory]
@@ -150,13 +156,7 @@ namespace GTVisualization.Tests
                 onPaint.Invoke(control, new object[] { new PaintEventArgs(graphics, clip) });
             }
 
-            for (int x = clip.Left; x < clip.Right; x++)
-            {
-                for (int y = clip.Top; y < clip.Bottom; y++)
-                {
-                    Assert.Equal(full.GetPixel(x, y), partial.GetPixel(x, y));
-                }
-            }
+            AssertSamePixels(full, partial, clip);
         }
 
         [Fact]
