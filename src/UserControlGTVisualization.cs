@@ -303,7 +303,7 @@ namespace GTVisualization
             }
             else if (_iDrawModel == GT_DRAWMODEL_TICK)
             {
-                DrawTicket(e);
+                DrawTick(e);
             }
             else
             {
@@ -616,7 +616,7 @@ namespace GTVisualization
             return 0;
         }
 
-        private int DrawTicket(PaintEventArgs e)
+        private int DrawTick(PaintEventArgs e)
         {
             DrawBackGround_TICK(e);
 
@@ -680,7 +680,7 @@ namespace GTVisualization
             // Samples per column, by integer division. For example, 483 samples over 18 columns
             // gives 26, and the 15 left over are not read.
             int pointAverage = _iPointCount / tickWidthCount;
-            //绘画Tickets算法过程
+            //绘画Ticks算法过程
             for (int i = 0; i < tickWidthCount; i++)
             {
                 int indexStart = i * pointAverage;
@@ -728,25 +728,25 @@ namespace GTVisualization
                         _iLastPositionTickPoints[i] = 0;
                     }
                     //绘画控件2 2
-                    Rectangle drawTicket;
-                    drawTicket = new Rectangle();
+                    Rectangle drawTick;
+                    drawTick = new Rectangle();
                     //正常间隔矩形
-                    drawTicket.X = i * (widthUnit + widthSeparate) + widthSeparate;
-                    drawTicket.Width = widthUnit;
-                    drawTicket.Y = fieldHeight - (tickCountLast - 1) * (heightUnit + widthSeparate) - widthSeparate;
-                    drawTicket.Height = heightUnit;
-                    int drawHeight = fieldHeight - drawTicket.Y;
+                    drawTick.X = i * (widthUnit + widthSeparate) + widthSeparate;
+                    drawTick.Width = widthUnit;
+                    drawTick.Y = fieldHeight - (tickCountLast - 1) * (heightUnit + widthSeparate) - widthSeparate;
+                    drawTick.Height = heightUnit;
+                    int drawHeight = fieldHeight - drawTick.Y;
                     if ((drawHeight >= tickHeightMidPos) && (drawHeight <= tickHeightHighPos))
                     {
-                        e.Graphics.FillRectangle(brushTickMid, drawTicket);
+                        e.Graphics.FillRectangle(brushTickMid, drawTick);
                     }
                     else if (drawHeight > tickHeightHighPos)
                     {
-                        e.Graphics.FillRectangle(brushTickHight, drawTicket);
+                        e.Graphics.FillRectangle(brushTickHight, drawTick);
                     }
                     else
                     {
-                        e.Graphics.FillRectangle(brushTickLow, drawTicket);
+                        e.Graphics.FillRectangle(brushTickLow, drawTick);
                     }
                 }
                 else if (tickCountLast == tickCountCurr)
