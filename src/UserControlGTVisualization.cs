@@ -351,8 +351,8 @@ namespace GTVisualization
             int widthSeparate = _iTickSeparate;
 
             //Tick高度计算
-            int tickHeightMidPos = (int)(Math.Round((double)(_fMidPosition * fieldHeight), 0));
-            int tickHeightHighPos = (int)(Math.Round((double)(_fHighPosition * fieldHeight), 0));
+            int tickHeightMidPos = (int)Math.Round(_fMidPosition * fieldHeight, 0);
+            int tickHeightHighPos = (int)Math.Round(_fHighPosition * fieldHeight, 0);
 
             //如果绘画单元和分割单元为0时，直接返回
             if (widthUnit + widthSeparate == 0)
@@ -380,8 +380,7 @@ namespace GTVisualization
             for (int w = 0; w < tickWidthCount; w++)
             {
                 //绘画控件1 1 
-                Rectangle drawTick;
-                drawTick = new Rectangle();
+                Rectangle drawTick = new Rectangle();
                 // Column w starts at w*(unit+separation)+separation, so the first column is inset
                 // by one separation; both branches give that same result.
                 if (w == 0)
@@ -501,7 +500,7 @@ namespace GTVisualization
                 drawPointCount = pointCapacity;
                 // For example, 483 samples into 101 slots gives a step of 4.78. It is floored to
                 // 4, so each slot combines 4 consecutive samples and only the first 404 are read.
-                stepLength = (float)_iPointCount / (float)pointCapacity;
+                stepLength = (float)_iPointCount / pointCapacity;
             }
             else
             {
@@ -514,10 +513,8 @@ namespace GTVisualization
             double[] drawDropPoints = new double[drawPointCount];
             for (int i = 0; i < drawPointCount; i++)
             {
-                int startStepIndex = 0;
-                startStepIndex = (i * dropStepCount);
+                int startStepIndex = i * dropStepCount;
                 double totalSum = 0.0;
-                double dropCount = 0.0;
                 for (int j = 0; j < dropStepCount; j++)
                 {
                     int currStepIndex = startStepIndex + j;
@@ -526,8 +523,7 @@ namespace GTVisualization
                     // absolute value.
                     totalSum += (currValue * currValue);
                 }
-                dropCount = Math.Sqrt(totalSum);
-                drawDropPoints[i] = dropCount;
+                drawDropPoints[i] = Math.Sqrt(totalSum);
             }
 
             for (int i = 0; i < drawPointCount; i++)
@@ -553,15 +549,13 @@ namespace GTVisualization
                 return 0;
             }
             // For example, 200 px over 101 slots places points 1.98 px apart.
-            float unitLength = (float)fieldWidth / (float)drawPointCount;
+            float unitLength = (float)fieldWidth / drawPointCount;
             //计算绘画的点（上下各计算一半点，）
             Point[] positionPoints = new Point[drawPointCount * 0X02];
             //计算上半部分的点
             for (int i = 0; i < drawPointCount; i++)
             {
-                int indexValue = i;
-                int drawX = 0;
-                drawX = (int)(Math.Round(i * unitLength));
+                int drawX = (int)Math.Round(i * unitLength);
                 if (i == (drawPointCount - 1))
                 {
                     // The last point is pinned so the outline ends exactly at x = fieldWidth once
@@ -579,7 +573,7 @@ namespace GTVisualization
                 int drawY = (int)((0X01 - yValue) / 0X02 * fieldHeight);
 
                 Point currPoint = new Point(drawX + offset, drawY + offset);
-                positionPoints[indexValue] = currPoint;
+                positionPoints[i] = currPoint;
             }
             //计算下半部分的点
             for (int i = (drawPointCount - 0X01); i >= 0; i--)
@@ -588,8 +582,7 @@ namespace GTVisualization
                 // therefore runs left to right along the top and back along the bottom, forming
                 // one closed outline for FillClosedCurve.
                 int indexValue = (drawPointCount * 0X02 - 0X01) - i;
-                int drawX = 0;
-                drawX = (int)(Math.Round(i * unitLength));
+                int drawX = (int)Math.Round(i * unitLength);
                 if (i == (drawPointCount - 1))
                 {
                     drawX = fieldWidth - offset;
@@ -647,8 +640,8 @@ namespace GTVisualization
             int widthSeparate = _iTickSeparate;
 
             //Tick高度计算
-            int tickHeightMidPos = (int)(Math.Round((double)(_fMidPosition * fieldHeight), 0));
-            int tickHeightHighPos = (int)(Math.Round((double)(_fHighPosition * fieldHeight), 0));
+            int tickHeightMidPos = (int)Math.Round(_fMidPosition * fieldHeight, 0);
+            int tickHeightHighPos = (int)Math.Round(_fHighPosition * fieldHeight, 0);
 
             //如果绘画单元和分割单元为0时，直接返回
             if (widthUnit + widthSeparate == 0)
@@ -684,7 +677,6 @@ namespace GTVisualization
             for (int i = 0; i < tickWidthCount; i++)
             {
                 int indexStart = i * pointAverage;
-                double pointMax = 0X00;
                 double valueSum = 0X00;
                 for (int j = 0; j < pointAverage; j++)
                 {
@@ -697,7 +689,7 @@ namespace GTVisualization
                     double currValue = this._doublePoints[indexValue];
                     valueSum += (currValue * currValue);
                 }
-                pointMax = Math.Sqrt(valueSum);
+                double pointMax = Math.Sqrt(valueSum);
                 if (pointMax > _doubleMaxValue)
                 {
                     _doubleMaxValue = pointMax;
@@ -728,8 +720,7 @@ namespace GTVisualization
                         _iLastPositionTickPoints[i] = 0;
                     }
                     //绘画控件2 2
-                    Rectangle drawTick;
-                    drawTick = new Rectangle();
+                    Rectangle drawTick = new Rectangle();
                     //正常间隔矩形
                     drawTick.X = i * (widthUnit + widthSeparate) + widthSeparate;
                     drawTick.Width = widthUnit;
@@ -764,8 +755,7 @@ namespace GTVisualization
                     }
                 }
                 //横向绘画单元个数-第一层循环
-                Rectangle drawRectCurr;
-                drawRectCurr = new Rectangle();
+                Rectangle drawRectCurr = new Rectangle();
                 //绘画控件3 3
                 //正常间隔矩形
                 drawRectCurr.X = i * (widthUnit + widthSeparate) + widthSeparate;
@@ -805,8 +795,7 @@ namespace GTVisualization
             for (int i = 0; i < _iPointCount; i++)
             {
                 Random rdm = new Random(BitConverter.ToInt32(Guid.NewGuid().ToByteArray(), 0));
-                Double tempValue = rdm.NextDouble();
-                _doublePoints[i] = tempValue;
+                _doublePoints[i] = rdm.NextDouble();
             }
         }
 
