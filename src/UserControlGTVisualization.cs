@@ -32,7 +32,7 @@ namespace GTVisualization
         private const int NeterErrorNo_DLL_UnRegister = -100;
 
         //控件代表的波形绘画方式
-        private Int32 _iDrawModel = 0;
+        private Int32 _iDrawModel = GT_DRAWMODEL_TICK;
         //绘画的当前控件中点数(总点数最大不可超过GT_CommoMaxPointCount)
         private Int32 _iPointCount = 0;
         //绘画最大值
@@ -45,7 +45,7 @@ namespace GTVisualization
         //画图数据,update函数中自动计算、读取
         private Double[] _doublePoints = new Double[_iCommoMaxPointCount];
         //Wave两点之间的宽度
-        private Int32 _iDrawWave_PointSpace = 0X02;
+        private Int32 _iDrawWave_PointSpace = 2;
         //tick位置
         private Int32[] _iLastPositionTickPoints = new Int32[_iCommoMaxPointCount];
         //Tick显示是否通过DLL注册
@@ -68,7 +68,7 @@ namespace GTVisualization
         {
             // Defaults are stored in device pixels, so at 150% scaling the 10 px tick width
             // becomes 15.
-            _iDrawWave_PointSpace = LogicalToDeviceUnits(0X02);
+            _iDrawWave_PointSpace = LogicalToDeviceUnits(2);
             _iTickWidth = LogicalToDeviceUnits(10);
             _iTickHeight = LogicalToDeviceUnits(2);
             _iTickSeparate = LogicalToDeviceUnits(1);
@@ -324,9 +324,9 @@ namespace GTVisualization
             // height.
             Rectangle drawRect = this.ClientRectangle;
             int width = drawRect.Width;
-            int height = drawRect.Height / 0X02;
+            int height = drawRect.Height / 2;
             Pen featurePen = new Pen(CGTColor.colorBackLine, 3.0f);
-            Point positionA = new Point(0x00, height);
+            Point positionA = new Point(0, height);
             Point positionB = new Point(width, height);
             e.Graphics.DrawLine(featurePen, positionA, positionB);
             featurePen.Dispose();
@@ -342,9 +342,9 @@ namespace GTVisualization
             //控件高度
             int height = drawRect.Height;
             //绘画偏离边界
-            int offset = 0X00;
-            int fieldWidth = width - offset * 0X02;
-            int fieldHeight = height - offset * 0X02;
+            int offset = 0;
+            int fieldWidth = width - offset * 2;
+            int fieldHeight = height - offset * 2;
             //Tick绘画基本单元
             int widthUnit = _iTickWidth;
             int heightUnit = _iTickHeight;
@@ -469,14 +469,14 @@ namespace GTVisualization
             //控件高度
             int height = drawRect.Height;
             //绘画偏离边界
-            int offset = 0X02;
+            int offset = 2;
             // A 2 px margin on each side; fieldWidth and fieldHeight are the drawable area inside
             // it.
-            int fieldWidth = width - offset * 0X02;
-            int fieldHeight = height - offset * 0X02;
+            int fieldWidth = width - offset * 2;
+            int fieldHeight = height - offset * 2;
 
             //===========DrawWave 函数控制=========================
-            if (_iDrawWave_PointSpace == 0X00)
+            if (_iDrawWave_PointSpace == 0)
             {
                 return 0;
             }
@@ -551,7 +551,7 @@ namespace GTVisualization
             // For example, 200 px over 101 slots places points 1.98 px apart.
             float unitLength = (float)fieldWidth / drawPointCount;
             //计算绘画的点（上下各计算一半点，）
-            Point[] positionPoints = new Point[drawPointCount * 0X02];
+            Point[] positionPoints = new Point[drawPointCount * 2];
             //计算上半部分的点
             for (int i = 0; i < drawPointCount; i++)
             {
@@ -570,18 +570,18 @@ namespace GTVisualization
                 yValue /= maxVaule;
                 // The upper edge sits at (1 - v) / 2 of the height: v = 1 reaches the top and v =
                 // 0 sits on the centre line.
-                int drawY = (int)((0X01 - yValue) / 0X02 * fieldHeight);
+                int drawY = (int)((1 - yValue) / 2 * fieldHeight);
 
                 Point currPoint = new Point(drawX + offset, drawY + offset);
                 positionPoints[i] = currPoint;
             }
             //计算下半部分的点
-            for (int i = (drawPointCount - 0X01); i >= 0; i--)
+            for (int i = (drawPointCount - 1); i >= 0; i--)
             {
                 // The lower edge is mirrored at (1 + v) / 2 and stored in reverse order. The array
                 // therefore runs left to right along the top and back along the bottom, forming
                 // one closed outline for FillClosedCurve.
-                int indexValue = (drawPointCount * 0X02 - 0X01) - i;
+                int indexValue = (drawPointCount * 2 - 1) - i;
                 int drawX = (int)Math.Round(i * unitLength);
                 if (i == (drawPointCount - 1))
                 {
@@ -593,7 +593,7 @@ namespace GTVisualization
                     return 0;
                 }
                 yValue /= maxVaule;
-                int drawY = (int)(((0X01 - yValue) / 0X02 + yValue) * fieldHeight);
+                int drawY = (int)(((1 - yValue) / 2 + yValue) * fieldHeight);
 
                 Point currPoint = new Point(drawX + offset, drawY + offset);
                 positionPoints[indexValue] = currPoint;
@@ -631,9 +631,9 @@ namespace GTVisualization
             //控件高度
             int height = rectDraw.Height;
             //绘画偏离边界
-            int offset = 0X00;
-            int fieldWidth = width - offset * 0X02;
-            int fieldHeight = height - offset * 0X02;
+            int offset = 0;
+            int fieldWidth = width - offset * 2;
+            int fieldHeight = height - offset * 2;
             //Tick绘画基本单元
             int widthUnit = _iTickWidth;
             int heightUnit = _iTickHeight;
@@ -677,7 +677,7 @@ namespace GTVisualization
             for (int i = 0; i < tickWidthCount; i++)
             {
                 int indexStart = i * pointAverage;
-                double valueSum = 0X00;
+                double valueSum = 0.0;
                 for (int j = 0; j < pointAverage; j++)
                 {
                     int indexValue = indexStart + j;
