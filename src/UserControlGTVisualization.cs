@@ -8,10 +8,8 @@
  */
 using System;
 using System.ComponentModel;
-using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace GTVisualization
@@ -379,7 +377,6 @@ namespace GTVisualization
             //横向绘画单元个数-第一层循环
             for (int w = 0; w < tickWidthCount; w++)
             {
-                //绘画控件1 1 
                 Rectangle drawTick = new Rectangle();
                 // Column w starts at w*(unit+separation)+separation, so the first column is inset
                 // by one separation; both branches give that same result.
@@ -719,7 +716,6 @@ namespace GTVisualization
                     {
                         _iLastPositionTickPoints[i] = 0;
                     }
-                    //绘画控件2 2
                     Rectangle drawTick = new Rectangle();
                     //正常间隔矩形
                     drawTick.X = i * (widthUnit + widthSeparate) + widthSeparate;
@@ -756,7 +752,6 @@ namespace GTVisualization
                 }
                 //横向绘画单元个数-第一层循环
                 Rectangle drawRectCurr = new Rectangle();
-                //绘画控件3 3
                 //正常间隔矩形
                 drawRectCurr.X = i * (widthUnit + widthSeparate) + widthSeparate;
                 drawRectCurr.Width = widthUnit;
